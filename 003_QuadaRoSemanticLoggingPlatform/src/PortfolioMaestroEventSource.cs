@@ -641,9 +641,10 @@ namespace QuadaRo.SemanticLogging.Platform
             Exception(e.GetType().FullName, e.Message, e.StackTrace, e.Source, e.ToString());
         }
         /// <summary>
-        /// This method carries no Event attribute. The id passed to WriteEvent is 3, which no
-        /// attributed method in this class uses.
+        /// Event 3 is given explicitly, the id passed to WriteEvent, which no other method in this
+        /// class uses; without it the method would take the next free id, 12.
         /// </summary>
+        [Event(3)]
         public void Exception(string ExceptionType, string Message, string StackTrace, string Source, string FormattedException)
         { WriteEvent(3, ExceptionType, Message, StackTrace, Source, FormattedException); }
         #endregion

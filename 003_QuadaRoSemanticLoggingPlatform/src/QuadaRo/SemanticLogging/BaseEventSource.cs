@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using Microsoft.Diagnostics.Tracing;
 
 namespace QuadaRo.SemanticLogging
@@ -36,5 +38,58 @@ namespace QuadaRo.SemanticLogging
         public static T Log { get { return Instance.Value; } }
 
         protected BaseEventSource() { }
+    }
+
+    /// <summary>
+    /// The non-generic base of every source. Register and UnRegister install and remove a
+    /// source's manifest with the system's event log tool, wevtutil, which the Admin, Analytic and
+    /// Debug channels that the sources declare need on Windows.
+    /// </summary>
+    public abstract class BaseEventSource : EventSource
+    {
+        /// <summary>
+        /// Writes the source's manifest to a .man file beside its assembly and installs it with
+        /// "wevtutil im". A failing wevtutil throws with its exit code and output.
+        /// </summary>
+        public static void Register(Type eventSourceType)
+        {
+            var assemblyPath = eventSourceType.Assembly.Location;
+            var manifestPath = ManifestPath(eventSourceType);
+            File.WriteAllText(manifestPath, GenerateManifest(eventSourceType, assemblyPath));
+            RunWevtutil(string.Format("im \"{0}\" /rf:\"{1}\" /mf:\"{1}\"", manifestPath, assemblyPath));
+        }
+
+        /// <summary>
+        /// Uninstalls the manifest that Register wrote, with "wevtutil um".
+        /// </summary>
+        public static void UnRegister(Type eventSourceType)
+        {
+            RunWevtutil(string.Format("um \"{0}\"", ManifestPath(eventSourceType)));
+        }
+
+        private static string ManifestPath(Type eventSourceType)
+        {
+            return Path.Combine(Path.GetDirectoryName(eventSourceType.Assembly.Location), GetName(eventSourceType) + ".man");
+        }
+
+        private static void RunWevtutil(string arguments)
+        {
+            var startInfo = new ProcessStartInfo("wevtutil", arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var process = Process.Start(startInfo))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd() + error.Result;
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                {
+                    throw new InvalidOperationException(string.Format("wevtutil {0} failed with exit code {1}: {2}", arguments, process.ExitCode, output.Trim()));
+                }
+            }
+        }
     }
 }
