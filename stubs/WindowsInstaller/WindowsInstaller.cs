@@ -13,18 +13,17 @@ namespace Microsoft.Deployment.WindowsInstaller
 {
     public enum InstallUIOptions
     {
-        Silent = 0x0002 | 0x8000,
+        Silent,
     }
 
-    [Flags]
     public enum InstallLogModes
     {
-        Verbose = 0x1000,
+        Verbose,
     }
 
     public enum DatabaseOpenMode
     {
-        ReadOnly = 0,
+        ReadOnly,
     }
 
     public class InstallerException : Exception
@@ -97,7 +96,7 @@ namespace Microsoft.Deployment.WindowsInstaller
         }
 
         /// <summary>Fields count from 1, as in Windows Installer.</summary>
-        public object this[int field]
+        internal object this[int field]
         {
             get { return _fields[field - 1]; }
         }
