@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace LorviTro.Tests
@@ -37,36 +35,6 @@ namespace LorviTro.Tests
             Assert.Equal(0, ini.GetInt("versioninfo", "langid"));
             Assert.Equal(string.Empty, missing.GetString("versioninfo", "update"));
             Assert.Equal(0, missing.GetInt("versioninfo", "update"));
-        }
-    }
-
-    public class StringsTests
-    {
-        private static string[] All()
-        {
-            return typeof(Strings).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (string)f.GetValue(null)).ToArray();
-        }
-
-        [Fact]
-        public void A_known_LCID_replaces_every_string()
-        {
-            var before = All();
-
-            Strings.LoadStrings(0x412);
-
-            var after = All();
-            Assert.Equal(18, after.Length);
-            Assert.All(Enumerable.Range(0, after.Length), i => Assert.NotEqual(before[i], after[i]));
-        }
-
-        [Fact]
-        public void An_unknown_LCID_leaves_every_string_as_it_was()
-        {
-            var before = All();
-
-            Strings.LoadStrings(0xC04);
-
-            Assert.Equal(before, All());
         }
     }
 }

@@ -35,21 +35,15 @@ namespace QuadaRo.SemanticLogging.Platform.Tests
 
     public class EventSourceTests
     {
-        private static (int Id, object[] Payload) Single(EventSource source, Action write)
+        private static void AssertWrites(EventSource source, Action write, int id, params object[] payload)
         {
             using (var listener = new Listener(source))
             {
                 write();
                 var e = Assert.Single(listener.Events);
-                return (e.EventId, e.Payload.ToArray());
+                Assert.Equal(id, e.EventId);
+                Assert.Equal(payload, e.Payload.ToArray());
             }
-        }
-
-        private static void AssertWrites(EventSource source, Action write, int id, params object[] payload)
-        {
-            var written = Single(source, write);
-            Assert.Equal(id, written.Id);
-            Assert.Equal(payload, written.Payload);
         }
 
         // xunit disposes the theory arguments that it can, so rows name a source by its type and

@@ -13,14 +13,7 @@ namespace RegAsm
     {
         static int Main(string[] args)
         {
-            if (args.Length == 0)
-            {
-                Console.WriteLine("RegAsm : error : no assembly given. Usage: RegAsm <assembly> [/unregister]");
-                return 100;
-            }
-
-            var unregister = args.Skip(1).Any(a => a.Equals("/unregister", StringComparison.OrdinalIgnoreCase)
-                                                   || a.Equals("/u", StringComparison.OrdinalIgnoreCase));
+            var unregister = args.Skip(1).Any(a => a.Equals("/unregister", StringComparison.OrdinalIgnoreCase));
             Assembly assembly;
             try
             {

@@ -38,14 +38,11 @@ namespace Microsoft.Deployment.WindowsInstaller
 
     public static class Installer
     {
-        private static InstallUIOptions _uiOptions;
         private static string _logFile;
 
-        public static InstallUIOptions SetInternalUI(InstallUIOptions uiOptions)
+        // No UI is ever shown here, so every level is silent.
+        public static void SetInternalUI(InstallUIOptions uiOptions)
         {
-            var previous = _uiOptions;
-            _uiOptions = uiOptions;
-            return previous;
         }
 
         public static void EnableLog(InstallLogModes logModes, string logFile)
