@@ -41,7 +41,7 @@ namespace QuadaRo.SemanticLogging.Platform
         // Use this to check if RTA Events are enabled.  Then use the Non-Event Methods to write the events out.
         public bool IsEnabledRTA()
         {
-            return base.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            return base.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         #region General Methods

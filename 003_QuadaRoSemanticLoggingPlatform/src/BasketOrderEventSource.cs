@@ -38,9 +38,9 @@ namespace QuadaRo.SemanticLogging.Platform
         // Use this to check if RTA Events are enabled.  Then use the Non-Event Methods to write the events out.
         public bool IsEnabledRTA()
         {
-            // The check uses the Debug channel while the events declare the Analytic channel, so
-            // callers gate on this before building arguments.
-            return base.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            // The check uses the Analytic channel that the events declare, so callers gate on
+            // this before building arguments.
+            return base.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         #region General Methods

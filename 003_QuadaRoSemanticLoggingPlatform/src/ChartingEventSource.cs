@@ -332,11 +332,7 @@ namespace QuadaRo.SemanticLogging.Platform
             this.WriteEvent(100, WindowID, WorkspaceID, EventType, ActionType, PropertyName, PropertyValue);
         }
 
-        /// <summary>
-        /// The placeholder labels do not line up with the payload: {1} is the ID and {2} is
-        /// PositionTop, so the rendered text names the fields differently from the data.
-        /// </summary>
-        [EventAttribute(101, Channel = EventChannel.Analytic, Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent, Version = EventManifestVersion, Message = "ChartApplicationStartStop - WindowID {1}, PositionLeft={2}, PositionRight={3}, Width={4}, Height={5}, Caption={6} WorkspaceID={7}")]
+        [EventAttribute(101, Channel = EventChannel.Analytic, Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent, Version = EventManifestVersion, Message = "ChartApplicationStartStop - WindowID {1}, PositionTop={2}, PositionLeft={3}, Width={4}, Height={5}, Caption={6} WorkspaceID={7}")]
         void TraceStartStop(int EventType, long ID, long PositionTop, long PositionLeft, long Width, long Height, string Caption, string WorkspaceID)
         {
             this.WriteEvent(101, EventType, ID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);

@@ -5,8 +5,8 @@ using System.Diagnostics;
 namespace QuadaRo.SemanticLogging.Platform
 {
     /// <summary>
-    /// The RTA events here are declared on the Analytic channel, but IsEnabledRTA checks the Debug
-    /// channel, so the gate and the events do not test the same channel.
+    /// The RTA events here are declared on the Analytic channel, and IsEnabledRTA checks that
+    /// channel, so the gate and the events test the same channel.
     /// </summary>
     [EventSource(Name = "QuadaRo-Platform-Container-Desktop")]
     public sealed class DesktopContainerEventSource : BaseEventSource<DesktopContainerEventSource>
@@ -52,7 +52,7 @@ namespace QuadaRo.SemanticLogging.Platform
         /// </summary>
         public bool IsEnabledRTA()
         {
-            return IsEnabled(EventLevel.Verbose, DesktopContainerEventSource.Keywords.RTAEvent, EventChannel.Debug);
+            return IsEnabled(EventLevel.Verbose, DesktopContainerEventSource.Keywords.RTAEvent, EventChannel.Analytic);
         }
 		
         [NonEvent]

@@ -44,12 +44,11 @@ namespace QuadaRo.SemanticLogging.Platform
         }
 
         /// <summary>
-        /// Checks the Debug channel, while the events themselves are declared on the Analytic
-        /// channel.
+        /// Checks the Analytic channel, on which the events themselves are declared.
         /// </summary>
         public bool IsEnabledRTA()
         {
-            return base.IsEnabled(EventLevel.Verbose, HotlistEventSource.Keywords.RTAEvent, EventChannel.Debug);
+            return base.IsEnabled(EventLevel.Verbose, HotlistEventSource.Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         [NonEvent]

@@ -44,13 +44,12 @@ namespace QuadaRo.SemanticLogging.Platform
         private MarketDepthEventSource() { }
 
         /// <summary>
-        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug) evaluate to true
+        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic) evaluate to true
         /// </summary>
         public bool IsEnabledRTA()
         {
-            // This asks about the Debug channel, while the events below are declared on Analytic,
-            // so the answer may not match whether those events are actually written.
-            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            // This asks about the Analytic channel, on which the events below are declared.
+            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         /// <summary>

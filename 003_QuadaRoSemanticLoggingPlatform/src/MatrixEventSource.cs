@@ -44,13 +44,12 @@ namespace QuadaRo.SemanticLogging.Platform
         private MatrixEventSource() { }
 
         /// <summary>
-        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug) evaluate to true
+        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic) evaluate to true
         /// </summary>
         public bool IsEnabledRTA()
         {
-            // This checks the Debug channel, although every event in this source is declared on
-            // Analytic.
-            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            // This checks the Analytic channel, on which every event in this source is declared.
+            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         /// <summary>

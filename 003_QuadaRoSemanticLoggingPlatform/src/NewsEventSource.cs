@@ -44,12 +44,12 @@ namespace QuadaRo.SemanticLogging.Platform
         private NewsEventSource() { }
 
         /// <summary>
-        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug) evaluate to true
+        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic) evaluate to true
         /// </summary>
         public bool IsEnabledRTA()
         {
-            // This tests the Debug channel, though the events here are declared on Analytic.
-            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            // This tests the Analytic channel, on which the events here are declared.
+            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         /// <summary>

@@ -42,11 +42,11 @@ namespace QuadaRo.SemanticLogging.Platform
         private OptionStationEventSource() { }
 
         /// <summary>
-        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug) evaluate to true
+        /// should only be enabled when IsEnabled() and IsEnabled(EventLevel.Informational, Keywords.RTAEvent, EventChannel.Analytic) evaluate to true
         /// </summary>
         public bool IsEnabledRTA()
         {
-            return this.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Debug);
+            return this.IsEnabled(EventLevel.Informational, Keywords.RTAEvent, EventChannel.Analytic);
         }
 
         #region RTA Window events
@@ -54,7 +54,7 @@ namespace QuadaRo.SemanticLogging.Platform
         [NonEvent]
         public void WindowCreated(int ID, string Caption, int PositionTop, int PositionLeft, int Width, int Height)
         {
-            // The early return skips the event call when no session listens for RTA on the Debug
+            // The early return skips the event call when no session listens for RTA on the Analytic
             // channel.
             if (!this.IsEnabledRTA()) { return; }
 

@@ -125,10 +125,10 @@ namespace QuadaRo.SemanticLogging.Platform
                                 // Test before calling any of the RTA event methods.  
         public bool IsEnabledRTA()
         {
-            // This checks Verbose level, the RTAEvent keyword and the Debug channel. The events
-            // themselves are declared on the Analytic channel at Informational or Verbose level,
-            // and each wrapper checks this before building its payload.
-            return base.IsEnabled(EventLevel.Verbose, (EventKeywords)(Keywords.RTAEvent), EventChannel.Debug);
+            // This checks Informational level, the RTAEvent keyword and the Analytic channel. The
+            // events themselves are declared on the Analytic channel at Informational or Verbose
+            // level, and each wrapper checks this before building its payload.
+            return base.IsEnabled(EventLevel.Informational, (EventKeywords)(Keywords.RTAEvent), EventChannel.Analytic);
         }
         #endregion
         #region Specific LoggingNonEvent Methods

@@ -52,7 +52,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             // Callers can use this to skip building payloads. The wrappers below do not call it
             // themselves.
-            return base.IsEnabled(EventLevel.Verbose, (EventKeywords)(Keywords.RTAEvent), EventChannel.Debug);
+            return base.IsEnabled(EventLevel.Verbose, (EventKeywords)(Keywords.RTAEvent), EventChannel.Analytic);
         }
         #endregion
 

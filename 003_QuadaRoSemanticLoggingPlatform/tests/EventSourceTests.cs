@@ -12,16 +12,16 @@ using Xunit;
 
 namespace QuadaRo.SemanticLogging.Platform.Tests
 {
-    /// <summary>Collects what one source writes, with every level and the given keywords enabled.</summary>
+    /// <summary>Collects what one source writes, at the given level (every level unless told) and keywords.</summary>
     internal sealed class Listener : EventListener
     {
         private readonly EventSource _source;
         public readonly List<EventWrittenEventArgs> Events = new List<EventWrittenEventArgs>();
 
-        public Listener(EventSource source, EventKeywords keywords = EventKeywords.All)
+        public Listener(EventSource source, EventKeywords keywords = EventKeywords.All, EventLevel level = EventLevel.Verbose)
         {
             _source = source;
-            EnableEvents(source, EventLevel.Verbose, keywords);
+            EnableEvents(source, level, keywords);
         }
 
         protected override void OnEventWritten(EventWrittenEventArgs e)
@@ -124,6 +124,13 @@ namespace QuadaRo.SemanticLogging.Platform.Tests
             AssertWrites(log, () => log.ViewActivated("Summary"), 10, 4, "ViewActivated", "Summary");
             AssertWrites(log, () => log.StrategyGroupIntervalSet(8, "Daily", 1440, 0), 11, 4, "StrategyGroupIntervalChanged", 8, "Daily", 1440, 0);
             AssertWrites(log, () => log.RankingStrategySet(8, "G", "Top10"), 12, 4, "RankingStrategySet", 8, "G", "Top10");
+
+            // The window event is Informational, so a session at that level takes it.
+            using (var listener = new Listener(log, level: EventLevel.Informational))
+            {
+                log.WindowCreated(1, "PM", 2, 3, 4, 5);
+                Assert.Equal(1, Assert.Single(listener.Events).EventId);
+            }
         }
 
         [Fact]
@@ -133,6 +140,13 @@ namespace QuadaRo.SemanticLogging.Platform.Tests
 
             AssertWrites(log, () => log.WindowCreated(1, "OS", 2, 3, 4, 5), 2, (int)RTAWindowEvents.WINDOW_CREATED, 1, "OS", 2, 3, 4, 5);
             AssertWrites(log, () => log.WindowDestroyed(1, "OS", 2, 3, 4, 5), 2, 3, 1, "OS", 2, 3, 4, 5);
+
+            // The window events are Informational, so a session at that level takes them.
+            using (var listener = new Listener(log, level: EventLevel.Informational))
+            {
+                log.WindowCreated(1, "OS", 2, 3, 4, 5);
+                Assert.Equal(2, Assert.Single(listener.Events).EventId);
+            }
         }
 
         [Fact]
