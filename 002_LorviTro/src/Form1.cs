@@ -173,8 +173,9 @@ namespace LorviTro
             {
                 // In quiet mode everything in the else branch is skipped: no product, build,
                 // partner, locale, running-process or reboot check runs before the patch is
-                // applied.
-                btInstallUpdate.PerformClick();
+                // applied. PerformClick does nothing before the form is shown, so the click
+                // handler is called directly.
+                btInstallUpdate_Click(btInstallUpdate, EventArgs.Empty);
             }
             else
             {
@@ -357,8 +358,23 @@ namespace LorviTro
                 this.progressBar1.Style = ProgressBarStyle.Marquee;
                 this.progressBar1.Step = 10;
 
-                //Run the installation.
-                Installer.ApplyPatch(path, "REINSTALLMODE=\"o\" REBOOT=\"ReallySurpress\"");
+                //Run the installation on its own thread, so that this one keeps the window and the
+                //marquee painting; a failure is thrown again here for the handlers below.
+                Exception failure = null;
+                var patching = new Thread(() =>
+                {
+                    try { Installer.ApplyPatch(path, "REINSTALLMODE=\"o\" REBOOT=\"ReallySurpress\""); }
+                    catch (Exception ex) { failure = ex; }
+                });
+                patching.Start();
+                while (!patching.Join(50))
+                {
+                    Application.DoEvents();
+                }
+                if (failure != null)
+                {
+                    throw failure;
+                }
                 // This only reports that a restart is needed. Nothing here restarts the machine.
                 bool rebootRequired = Installer.RebootRequired;
                 if (rebootRequired)
@@ -402,10 +418,11 @@ namespace LorviTro
             this.ControlBox = true;
             
             btInstallUpdate.Text = Strings.Finish;
-            // The button now reads Finish, so in quiet mode this click closes the form.
+            // The button now reads Finish, so in quiet mode this click closes the form; the
+            // handler is called directly, as the form may not be shown yet.
             if (runQuiet)
             {
-                btInstallUpdate.PerformClick();
+                btInstallUpdate_Click(btInstallUpdate, EventArgs.Empty);
             }
             #endregion
         }
