@@ -124,13 +124,6 @@ namespace QuadaRo.SemanticLogging.Platform.Tests
             AssertWrites(log, () => log.ViewActivated("Summary"), 10, 4, "ViewActivated", "Summary");
             AssertWrites(log, () => log.StrategyGroupIntervalSet(8, "Daily", 1440, 0), 11, 4, "StrategyGroupIntervalChanged", 8, "Daily", 1440, 0);
             AssertWrites(log, () => log.RankingStrategySet(8, "G", "Top10"), 12, 4, "RankingStrategySet", 8, "G", "Top10");
-
-            // The window event is Informational, so a session at that level takes it.
-            using (var listener = new Listener(log, level: EventLevel.Informational))
-            {
-                log.WindowCreated(1, "PM", 2, 3, 4, 5);
-                Assert.Equal(1, Assert.Single(listener.Events).EventId);
-            }
         }
 
         [Fact]
@@ -140,12 +133,22 @@ namespace QuadaRo.SemanticLogging.Platform.Tests
 
             AssertWrites(log, () => log.WindowCreated(1, "OS", 2, 3, 4, 5), 2, (int)RTAWindowEvents.WINDOW_CREATED, 1, "OS", 2, 3, 4, 5);
             AssertWrites(log, () => log.WindowDestroyed(1, "OS", 2, 3, 4, 5), 2, 3, 1, "OS", 2, 3, 4, 5);
+        }
 
-            // The window events are Informational, so a session at that level takes them.
-            using (var listener = new Listener(log, level: EventLevel.Informational))
+        // These sources declare their window events Informational, so a session at that level
+        // takes them through the IsEnabledRTA gate.
+        [Theory]
+        [InlineData(typeof(OptionStationEventSource), 2)]
+        [InlineData(typeof(PortfolioMaestroEventSource), 1)]
+        public void An_Informational_session_takes_the_window_events(Type sourceType, int id)
+        {
+            var source = LogOf(sourceType);
+            dynamic log = source;
+
+            using (var listener = new Listener(source, level: EventLevel.Informational))
             {
-                log.WindowCreated(1, "OS", 2, 3, 4, 5);
-                Assert.Equal(2, Assert.Single(listener.Events).EventId);
+                log.WindowCreated(1, "W", 2, 3, 4, 5);
+                Assert.Equal(id, Assert.Single(listener.Events).EventId);
             }
         }
 
