@@ -10,7 +10,7 @@ namespace QuadaRo.SemanticLogging.Platform
         public class Keywords
         {
             public const EventKeywords MessageDumper = (EventKeywords)2;
-            public const EventKeywords Exception = (EventKeywords)(ExceptionMask);
+            public const EventKeywords Exception = ExceptionMask;
             public const EventKeywords RTAEvent = (EventKeywords)4;
         }
 

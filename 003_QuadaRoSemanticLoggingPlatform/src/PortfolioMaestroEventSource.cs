@@ -128,7 +128,7 @@ namespace QuadaRo.SemanticLogging.Platform
             // This checks Informational level, the RTAEvent keyword and the Analytic channel. The
             // events themselves are declared on the Analytic channel at Informational or Verbose
             // level, and each wrapper checks this before building its payload.
-            return base.IsEnabled(EventLevel.Informational, (EventKeywords)(Keywords.RTAEvent), EventChannel.Analytic);
+            return base.IsEnabled(EventLevel.Informational, Keywords.RTAEvent, EventChannel.Analytic);
         }
         #endregion
         #region Specific LoggingNonEvent Methods
@@ -514,7 +514,7 @@ namespace QuadaRo.SemanticLogging.Platform
         #region window tracing
                                                         // Attribute for each event method defines ID, Keywords, and Level
         [Event(1, Message = "PortfolioMaestro - Event Type {0}, WindowID {1}, Caption {2}, Opened at PositionTop = {3}, PositionLeft = {4}, Width={5}, Height={6}",
-            Level = EventLevel.Informational, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Informational, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
 
         private void RTATraceWindowEvent(int EventType, int ID, string Caption, int PositionTop, int PositionLeft, int Width, int Height)
         {
@@ -530,7 +530,7 @@ namespace QuadaRo.SemanticLogging.Platform
         /// payload but not in the message.
         /// </summary>
         [Event(2, Message = "PortfolioMaestro - Document Action {1} requested for {2}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
             private void RTADocumentAction(int EventType, string ActionType, string DocumentTitle)
             {
             WriteEvent(2, EventType, ActionType, DocumentTitle);
@@ -539,7 +539,7 @@ namespace QuadaRo.SemanticLogging.Platform
         /// Event ids do not have to be contiguous. Here 3 is used by Exception, so this is 4.
         /// </summary>
         [Event(4,Message = "PortfolioMaestro - User Action {1} requested",
-            Level = EventLevel.Verbose,Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application),Channel = EventChannel.Analytic,Version = EventManifestVersion)]
+            Level = EventLevel.Verbose,Keywords = Keywords.RTAEvent | Keywords.Application,Channel = EventChannel.Analytic,Version = EventManifestVersion)]
         private void RTAGenericAction(int EventType, string ActionType)
         {
             WriteEvent(4,EventType, ActionType);
@@ -547,14 +547,14 @@ namespace QuadaRo.SemanticLogging.Platform
         #endregion
         #region Object activity management
         [Event(5, Message = "ObjectAction of EventType {0} ActionType={1}, ObjectID {2}, ObjectName={3}, ObjectType={4} ObjectClass={5}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
         private void RTABaseObjectAction(int EventType,string ActionType,int ObjectID,string ObjectName,string ObjectType, string ObjectClass)
         {
             // Six payload fields in parameter order, with the event id matching Event(5).
             WriteEvent(5, EventType, ActionType, ObjectID, ObjectName, ObjectType, ObjectClass);
         }
         [Event(6,Message = "PortfolioMaestro - Action {1}, ObjectID {2}, Name={3}, Type={4}, Property {5} changed from {6} to {7}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
         private void RTAObjectPropertyChanged(int EventType, string ActionType, int ID, string ObjectName, string ObjectType,string PropertyName,string PropertyValueOld,string PropertyValueNew)
         {
             // Eight payload fields. PropertyValueOld may be string.Empty when the caller has no
@@ -562,7 +562,7 @@ namespace QuadaRo.SemanticLogging.Platform
             WriteEvent(6, EventType, ActionType, ID, ObjectName, ObjectType, PropertyName,PropertyValueOld,PropertyValueNew);
         }
         [Event(7,Message = "PortoflioMaestro ActionType={1} on ObjectID {2}, Object {3} of type {4}, Attribute {5} changed to {6}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
         private void RTAObjectProperty(int EventType,string ActionType, int ID, string ObjectName, string ObjectType,string PropertyName,string PropertyValue)
         {
             // Seven payload fields, with the single value in the last position, matching Event(7).
@@ -578,7 +578,7 @@ namespace QuadaRo.SemanticLogging.Platform
                         + " BAcktest {2}, symbol count {3}, excluded {4}, charted = {5}, "
                         + " strategy groups count {6}, backtesting range, days {7}, Iterations {8}, InitialCapital {9} {10}," 
                         + " AnalysisType {11}, MoneyManagementStrategies={12}, RankingStrategies={13}",
-        Level = EventLevel.Verbose,Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application),Channel = EventChannel.Analytic,Version = EventManifestVersion)]
+        Level = EventLevel.Verbose,Keywords = Keywords.RTAEvent | Keywords.Application,Channel = EventChannel.Analytic,Version = EventManifestVersion)]
         private void RTABacktestExecuted(int EventType, string ActionType,int BacktestID, int CountSymbols, int CountExcludedSymbols, int CountChartingSymbols,
                         int StrategyGroupCount, int BacktestingRangeDays, long CountIterations, long InitialCapital,string Currency,string AnalysisType,
                         string MoneyManagementStrategies, string RankingStrategies)
@@ -590,7 +590,7 @@ namespace QuadaRo.SemanticLogging.Platform
                         MoneyManagementStrategies,RankingStrategies);
         }
         [Event(9,Message = "PortfolioMaestro - ActionType {1}, BacktestID {2} finished in {3} seconds, exit status = {4}",
-            Level = EventLevel.Verbose,Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application),Channel = EventChannel.Analytic,Version = EventManifestVersion)]
+            Level = EventLevel.Verbose,Keywords = Keywords.RTAEvent | Keywords.Application,Channel = EventChannel.Analytic,Version = EventManifestVersion)]
         private void RTABacktestFinished(int EventType, string ActionType, int BacktestID, long BacktestDurationSecs, string BacktestStatus)
         {
             WriteEvent(9,EventType, ActionType,BacktestID,BacktestDurationSecs,BacktestStatus);
@@ -601,7 +601,7 @@ namespace QuadaRo.SemanticLogging.Platform
         /// Only {2}, the view name, appears in the message, although all three fields are written.
         /// </summary>
         [Event(10, Message = "PortfolioMaestro - View activated {2}", 
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application), Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent | Keywords.Application, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
             private void RTAViewActivated(int EventType,string ActionType, string View)
         {
             WriteEvent(10,EventType,ActionType,View);
@@ -609,7 +609,7 @@ namespace QuadaRo.SemanticLogging.Platform
         #endregion
         #region StrategyGroup Interval change
         [Event(11,Message = "StrategyGroup Interval Changed -  GroupID = {2}, Interval={3}, Minutes={4}, VolumeType={5}",
-            Level = EventLevel.Verbose,Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application),Channel = EventChannel.Analytic,Version = EventManifestVersion)]
+            Level = EventLevel.Verbose,Keywords = Keywords.RTAEvent | Keywords.Application,Channel = EventChannel.Analytic,Version = EventManifestVersion)]
         private void RTAStrategyGroupIntervalChanged(int EventType, string ActionType,int StrategyGroupID, string Interval,int Minutes, int VolumeType)
         {WriteEvent(11,EventType,ActionType,StrategyGroupID,Interval,Minutes,VolumeType);}
         #endregion
@@ -619,7 +619,7 @@ namespace QuadaRo.SemanticLogging.Platform
         /// MoneyManagementSet and RankingStrategySet.
         /// </summary>
         [Event(12,Message = "StrategyGroup Major Strategy Applied - ActionType={1}, GroupID = {2},StrategyGroupName={3}, StrategyName={4}",
-            Level = EventLevel.Verbose,Keywords = (EventKeywords)(Keywords.RTAEvent | Keywords.Application),Channel = EventChannel.Analytic,Version = EventManifestVersion)]
+            Level = EventLevel.Verbose,Keywords = Keywords.RTAEvent | Keywords.Application,Channel = EventChannel.Analytic,Version = EventManifestVersion)]
         public void RTAStrategyGroupStrategyApplied(int EventType,string ActionType,int StrategyGroupID, string StrategyGroupName, string StrategyName)
         { WriteEvent(12, EventType,ActionType,StrategyGroupID, StrategyGroupName, StrategyName); }
         #endregion
@@ -635,7 +635,7 @@ namespace QuadaRo.SemanticLogging.Platform
         [NonEvent]
         public void Exception(Exception e)
         {
-            if (!IsEnabled(EventLevel.Error, (EventKeywords)(PortfolioMaestroEventSource.Keywords.Exception | PortfolioMaestroEventSource.Keywords.Application), EventChannel.Admin)) { return; }
+            if (!IsEnabled(EventLevel.Error, PortfolioMaestroEventSource.Keywords.Exception | PortfolioMaestroEventSource.Keywords.Application, EventChannel.Admin)) { return; }
             // The exception is flattened into five strings. e.ToString() keeps any inner
             // exceptions, which the other fields leave out.
             Exception(e.GetType().FullName, e.Message, e.StackTrace, e.Source, e.ToString());

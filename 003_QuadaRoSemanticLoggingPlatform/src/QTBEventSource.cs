@@ -52,7 +52,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             // Callers can use this to skip building payloads. The wrappers below do not call it
             // themselves.
-            return base.IsEnabled(EventLevel.Verbose, (EventKeywords)(Keywords.RTAEvent), EventChannel.Analytic);
+            return base.IsEnabled(EventLevel.Verbose, Keywords.RTAEvent, EventChannel.Analytic);
         }
         #endregion
 
@@ -95,7 +95,7 @@ namespace QuadaRo.SemanticLogging.Platform
             #region window tracing
                 #region QTBApplicationStart and Exit 
             [Event(100, Message = "QTBApplicationStartStop - Type={0}, WindowID={1}, PositionTop={2}, PositionLeft={3}, Width={4}, Height={5}, Caption={6}, WorkspaceID={7}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)Keywords.RTAEvent, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
             private void TraceStartStop(int EventType, long ID, long PositionTop, long PositionLeft, long Width, long Height, string Caption, string WorkspaceID)
             {
                 // The payload order must follow the Event(100) attribute and the parameter list.
@@ -105,7 +105,7 @@ namespace QuadaRo.SemanticLogging.Platform
             #endregion
                 #region QTBApplicationGroupEvent
             [Event(101, Message = "QTBApplicationGroupEvent - Type {0}, WindowID {1}, WorkspaceID={2}, GroupName={3},  ActionType={4}",
-            Level = EventLevel.Verbose, Keywords = (EventKeywords)Keywords.RTAEvent, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
+            Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent, Channel = EventChannel.Analytic, Version = EventManifestVersion)]
             private void TraceGroupStateChange(int EventType, long WindowID, string WorkspaceID, string GroupName, string ActionType)
             {
                 // Five payload fields in parameter order, matching Event(101).
