@@ -26,7 +26,7 @@ namespace QuadaRo.SemanticLogging.Platform
             /// <summary>
             /// A keyword for categorizing exception events
             /// </summary>
-            public const EventKeywords Exception = (EventKeywords)(1L << 43);
+            public const EventKeywords Exception = ExceptionMask;
 			
 			/// <summary>
 			/// Every RTA event and the IsEnabledRTA check use this bit; changing it alone would

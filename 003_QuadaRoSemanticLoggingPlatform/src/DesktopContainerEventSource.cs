@@ -27,7 +27,7 @@ namespace QuadaRo.SemanticLogging.Platform
             /// <summary>
             /// A keyword for categorizing exception events
             /// </summary>
-            public const EventKeywords Exception = (EventKeywords)(1L << 43);
+            public const EventKeywords Exception = ExceptionMask;
 			
 			public const EventKeywords RTAEvent = (EventKeywords)0x0004;
         }

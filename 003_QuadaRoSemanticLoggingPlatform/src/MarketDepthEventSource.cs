@@ -25,7 +25,7 @@ namespace QuadaRo.SemanticLogging.Platform
         public class Keywords
         {
             public const EventKeywords MessageDumper = (EventKeywords)(1L << 1);
-            public const EventKeywords Exception = (EventKeywords)(1L << 43);
+            public const EventKeywords Exception = ExceptionMask;
             public const EventKeywords RTAEvent = (EventKeywords)4;
         }
 

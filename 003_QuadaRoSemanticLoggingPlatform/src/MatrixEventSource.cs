@@ -21,7 +21,7 @@ namespace QuadaRo.SemanticLogging.Platform
         public class Keywords
         {
             public const EventKeywords MessageDumper = (EventKeywords)(1L << 1);
-            public const EventKeywords Exception = (EventKeywords)(1L << 43);
+            public const EventKeywords Exception = ExceptionMask;
             /// <summary>
             /// RTAEvent is 4, which is bit 2, so it stays separate from MessageDumper (bit 1) and
             /// Exception (bit 43) in a listener's mask.

@@ -20,7 +20,7 @@ namespace QuadaRo.SemanticLogging.Platform
         public class Keywords
         {
             public const EventKeywords MessageDumper = (EventKeywords)(1L << 1);
-            public const EventKeywords Exception = (EventKeywords)(1L << 43);
+            public const EventKeywords Exception = ExceptionMask;
             /// <summary>
             /// RTAEvent is 4, which is bit 2, so it does not collide with bits 1 or 43.
             /// </summary>

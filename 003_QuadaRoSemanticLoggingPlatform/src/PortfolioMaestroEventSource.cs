@@ -38,7 +38,7 @@ namespace QuadaRo.SemanticLogging.Platform
             public const EventKeywords Data = (EventKeywords)0x0008; //Data access related events
             public const EventKeywords UI = (EventKeywords)0x0010;
             //Specific Event Types
-            public const EventKeywords Exception = (EventKeywords)0x0000080000000000;
+            public const EventKeywords Exception = ExceptionMask;
         }
 
         public class Tasks

@@ -25,7 +25,7 @@ namespace QuadaRo.SemanticLogging.Platform
         public class Keywords          // This is a bitvector
         {
             public const EventKeywords MessageDumper = (EventKeywords)0x0002;
-            public const EventKeywords Exception = (EventKeywords)0x0000080000000000;
+            public const EventKeywords Exception = ExceptionMask;
             //Specific Event Types
             public const EventKeywords RTAEvent = (EventKeywords)0x0004;
         }
