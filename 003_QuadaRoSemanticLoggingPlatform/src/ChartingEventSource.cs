@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Diagnostics.Tracing;
+using QuadaRo.SemanticLogging.Platform.Data;
 using System.Diagnostics;
 
 namespace QuadaRo.SemanticLogging.Platform
@@ -103,7 +104,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // Study add and remove share event 100 and differ only by the ActionType string, so
             // consumers must filter on "PropertyAdded" or "PropertyRemoved".
-            TraceObject(WindowID, WorkspaceID, 4, "PropertyAdded", PropertyName, PropertyValue);
+            TraceObject(WindowID, WorkspaceID, RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyAdded, PropertyName, PropertyValue);
         }
 
         [NonEvent]
@@ -111,7 +112,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceObject(WindowID, WorkspaceID, 4, "PropertyRemoved", PropertyName, PropertyValue);
+            TraceObject(WindowID, WorkspaceID, RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyRemoved, PropertyName, PropertyValue);
         }
 
         [NonEvent]
@@ -121,7 +122,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // Uses event 107, not 100, because the object ID is an int payload field that event
             // 100 has no slot for.
-            TraceAutomaticObject(4, "ObjectCreated", WindowID, WorkspaceID, ObjectName, ObjectType, ObjectID);
+            TraceAutomaticObject(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.ObjectCreated, WindowID, WorkspaceID, ObjectName, ObjectType, ObjectID);
         }
 
         [NonEvent]
@@ -129,7 +130,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceAutomaticObject(4, "ObjectDestroyed", WindowID, WorkspaceID, ObjectName, ObjectType, ObjectID);
+            TraceAutomaticObject(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.ObjectDestroyed, WindowID, WorkspaceID, ObjectName, ObjectType, ObjectID);
         }
 
         [NonEvent]
@@ -139,7 +140,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // The property name is passed twice, once as PropertyName and once as PropertyType;
             // every Initialized/Terminated pair here does the same.
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.SessionType", "Chart.SessionType", SessionType, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.SessionType", "Chart.SessionType", SessionType, SymbolContext);
         }
 
         [NonEvent]
@@ -147,7 +148,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.SessionType", "Chart.SessionType", SessionType, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.SessionType", "Chart.SessionType", SessionType, SymbolContext);
         }
 
         [NonEvent]
@@ -157,7 +158,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // Convert.ToString(bool) produces "True" or "False", so booleans reach the event as
             // those strings.
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.SubgraphVisibility", "Chart.SubgraphVisibility", Convert.ToString(State), SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.SubgraphVisibility", "Chart.SubgraphVisibility", Convert.ToString(State), SymbolContext);
         }
 
         [NonEvent]
@@ -165,7 +166,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.SubgraphVisibility", "Chart.SubgraphVisibility", Convert.ToString(State), SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.SubgraphVisibility", "Chart.SubgraphVisibility", Convert.ToString(State), SymbolContext);
         }
 
         [NonEvent]
@@ -173,7 +174,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.BarInterval", "Chart.BarInterval", BarInterval, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.BarInterval", "Chart.BarInterval", BarInterval, SymbolContext);
         }
 
         [NonEvent]
@@ -181,7 +182,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.BarInterval", "Chart.BarInterval", BarInterval, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.BarInterval", "Chart.BarInterval", BarInterval, SymbolContext);
         }
 
         [NonEvent]
@@ -189,7 +190,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.Range", "Chart.Range", Range, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.Range", "Chart.Range", Range, SymbolContext);
         }
 
         [NonEvent]
@@ -197,7 +198,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.Range", "Chart.Range", Range, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.Range", "Chart.Range", Range, SymbolContext);
         }
 
         [NonEvent]
@@ -205,7 +206,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.BarStyle", "Chart.BarStyle", BarStyle, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.BarStyle", "Chart.BarStyle", BarStyle, SymbolContext);
         }
 
         [NonEvent]
@@ -213,7 +214,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.BarStyle", "Chart.BarStyle", BarStyle, SymbolContext);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.BarStyle", "Chart.BarStyle", BarStyle, SymbolContext);
         }
 
         [NonEvent]
@@ -223,7 +224,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // These properties have no symbol context, so an empty string fills that slot and the
             // payload keeps the same shape as the others on event 108.
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.StatusLineVisibility", "Chart.StatusLineVisibility", Convert.ToString(StatusLineVisibility), string.Empty);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.StatusLineVisibility", "Chart.StatusLineVisibility", Convert.ToString(StatusLineVisibility), string.Empty);
         }
 
         [NonEvent]
@@ -231,7 +232,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.StatusLineVisibility", "Chart.StatusLineVisibility", Convert.ToString(StatusLineVisibility), string.Empty);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.StatusLineVisibility", "Chart.StatusLineVisibility", Convert.ToString(StatusLineVisibility), string.Empty);
         }
 
         [NonEvent]
@@ -239,7 +240,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyInitialized", WindowID, WorkspaceID, "Chart.WatermarkVisibility", "Chart.WatermarkVisibility", Convert.ToString(WatermarkVisibility), string.Empty);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyInitialized, WindowID, WorkspaceID, "Chart.WatermarkVisibility", "Chart.WatermarkVisibility", Convert.ToString(WatermarkVisibility), string.Empty);
         }
 
         [NonEvent]
@@ -247,7 +248,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TracePropertyInit(4, "PropertyTerminated", WindowID, WorkspaceID, "Chart.WatermarkVisibility", "Chart.WatermarkVisibility", Convert.ToString(WatermarkVisibility), string.Empty);
+            TracePropertyInit(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyTerminated, WindowID, WorkspaceID, "Chart.WatermarkVisibility", "Chart.WatermarkVisibility", Convert.ToString(WatermarkVisibility), string.Empty);
         }
 
 
@@ -258,7 +259,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // EventType 2 marks a start and 3 an exit; both go to event 101, so the type value is
             // the only way to tell them apart.
-            TraceStartStop(2, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
+            TraceStartStop(RTAConstants.RTAEventType.Start, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
         }
 
         [NonEvent]
@@ -266,7 +267,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceStartStop(3, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
+            TraceStartStop(RTAConstants.RTAEventType.Stop, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
         }
 
         [NonEvent]
@@ -277,14 +278,14 @@ namespace QuadaRo.SemanticLogging.Platform
             string ActionType = "GroupJoin";
             if (!IsEnabledRTA()) return;
 
-            TraceGroupStateChange(4, WindowID, WorkspaceID, GroupName, ActionType);
+            TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID, WorkspaceID, GroupName, ActionType);
         }
         [NonEvent]
         public void ApplicationLeaveGroup(long WindowID, string WorkspaceID, string GroupName)
         {
             string ActionType = "GroupLeave";
             if (!IsEnabledRTA()) return;
-            TraceGroupStateChange(4, WindowID, WorkspaceID, GroupName, ActionType);
+            TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID, WorkspaceID, GroupName, ActionType);
         }
 
         [NonEvent]
@@ -292,7 +293,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             // This has no IsEnabledRTA check, so it always reaches TraceAppContextChange, unlike
             // every other RTA method here.
-            TraceAppContextChange(4, "PropertyChanged", WindowID, WorkspaceID, Context, OldValue, NewValue);
+            TraceAppContextChange(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyChanged, WindowID, WorkspaceID, Context, OldValue, NewValue);
         }
 
         [NonEvent]
@@ -301,7 +302,7 @@ namespace QuadaRo.SemanticLogging.Platform
             if (!IsEnabledRTA()) return;
             // NewValue goes into the PropertyValue slot and OldValue into PropertyOldValue, so the
             // argument order is the reverse of this method's signature.
-            TraceAppPropertyChanged(4, "PropertyChanged", WindowID, WorkspaceID, Property, NewValue, OldValue);
+            TraceAppPropertyChanged(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.PropertyChanged, WindowID, WorkspaceID, Property, NewValue, OldValue);
         }
 
 
@@ -310,7 +311,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceOptimizationRequest(4, "Optimization", WindowID, WorkspaceID, genericName, optimizationMethod, optimizationType);
+            TraceOptimizationRequest(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.OptimizationRequest, WindowID, WorkspaceID, genericName, optimizationMethod, optimizationType);
         }
 
         [NonEvent]
@@ -318,7 +319,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceUICommandInvocation(4, "UICommand", ControlID, CommandID, CommandType);
+            TraceUICommandInvocation(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.UICommand, ControlID, CommandID, CommandType);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Diagnostics.Tracing;
+using QuadaRo.SemanticLogging.Platform.Data;
 using System.Diagnostics;
 
 namespace QuadaRo.SemanticLogging.Platform
@@ -62,7 +63,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // EventType 2 is open and 3 is close, both on event 100. Interactive is carried as a
             // long, not a bool.
-            TraceDesktopEvent(2, DesktopName, ComponentID, PositionTop, PositionLeft, Width, Height, Interactive);
+            TraceDesktopEvent(RTAConstants.RTAEventType.Start, DesktopName, ComponentID, PositionTop, PositionLeft, Width, Height, Interactive);
         }
 
         [NonEvent]
@@ -70,7 +71,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceDesktopEvent(3, DesktopName, ComponentID, PositionTop, PositionLeft, Width, Height, Interactive);
+            TraceDesktopEvent(RTAConstants.RTAEventType.Stop, DesktopName, ComponentID, PositionTop, PositionLeft, Width, Height, Interactive);
         }
 
         [NonEvent]
@@ -80,7 +81,7 @@ namespace QuadaRo.SemanticLogging.Platform
 
             // Configuration changes go to event 101 and user interactions to event 102, which
             // share a payload shape but have their own IDs so listeners can filter by ID alone.
-            TraceControlBarEvent(4, "ControlBarConfigurationChanged", DesktopID, ControlBarID, ControlBarName, PropertyName, PropertyValue);
+            TraceControlBarEvent(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.ControlBarConfigurationChanged, DesktopID, ControlBarID, ControlBarName, PropertyName, PropertyValue);
         }
 
         [NonEvent]
@@ -88,7 +89,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceControlBarAction(4, "Interaction", DesktopID, ControlBarID, ControlBarName, ActionName, Parameters);
+            TraceControlBarAction(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.Interaction, DesktopID, ControlBarID, ControlBarName, ActionName, Parameters);
         }
 
         [NonEvent]
@@ -96,7 +97,7 @@ namespace QuadaRo.SemanticLogging.Platform
         {
             if (!IsEnabledRTA()) return;
 
-            TraceUICommandInvocation(4, "UICommand", ControlID, CommandID, CommandType);
+            TraceUICommandInvocation(RTAConstants.RTAEventType.Action, RTAConstants.ActionSubtype.UICommand, ControlID, CommandID, CommandType);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Diagnostics.Tracing;
+using QuadaRo.SemanticLogging.Platform.Data;
 using System.Diagnostics;
 
 namespace QuadaRo.SemanticLogging.Platform
@@ -55,27 +56,27 @@ namespace QuadaRo.SemanticLogging.Platform
         public void ApplicationStart(long WindowID, string WorkspaceID, long PositionTop, long PositionLeft, long Width, long Height, string Caption)
         {
             // EventType 2 marks a start and 3 an exit; both go to event 100.
-            TraceStartStop(2, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
+            TraceStartStop(RTAConstants.RTAEventType.Start, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
         }
 
         [NonEvent]
         public void ApplicationExit(long WindowID, string WorkspaceID, long PositionTop, long PositionLeft, long Width, long Height, string Caption)
         {
-            TraceStartStop(3, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
+            TraceStartStop(RTAConstants.RTAEventType.Stop, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
         }
 
         [NonEvent]
         public void ApplicationJoinGroup(long WindowID, string WorkspaceID, string GroupName)
         {
             string ActionType = "GroupJoin";
-            TraceGroupStateChange(4, WindowID, WorkspaceID, GroupName, ActionType);
+            TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID, WorkspaceID, GroupName, ActionType);
         }
 
         [NonEvent]
         public void ApplicationLeaveGroup(long WindowID, string WorkspaceID, string GroupName)
         {
             string ActionType = "GroupLeave";
-            TraceGroupStateChange(4, WindowID, WorkspaceID, GroupName, ActionType);
+            TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID, WorkspaceID, GroupName, ActionType);
         }
 
         [EventAttribute(100, Channel = EventChannel.Analytic, Level = EventLevel.Verbose, Keywords = Keywords.RTAEvent, Version = EventManifestVersion, Message = "HotlistApplicationStartStop - Type={0}, WindowID={1}, PositionTop={2}, PositionLeft={3}, Width={4}, Height={5}, Caption={6}, WorkspaceID={7}")]

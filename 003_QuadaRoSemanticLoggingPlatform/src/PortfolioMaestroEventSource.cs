@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Diagnostics.Tracing;
+using QuadaRo.SemanticLogging.Platform.Data;
 
 #region NameSpace Declarations Using statements
 using System.Linq;
@@ -143,7 +144,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 if (!IsEnabledRTA()) { return; }
                 // EventType 2 marks a window being created and 3 a window being destroyed. Both go
                 // out as event 1 and are told apart only by this first field.
-                RTATraceWindowEvent(2, ID, Caption, PositionTop, PositionLeft, Width, Height);
+                RTATraceWindowEvent((int)RTAWindowEvents.WINDOW_CREATED, ID, Caption, PositionTop, PositionLeft, Width, Height);
             }
 
             [NonEvent]
@@ -152,7 +153,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 if (!IsEnabledRTA()) { return; }
                 // Uses the same payload as WindowCreated. Only EventType 3 distinguishes a window
                 // being destroyed.
-                RTATraceWindowEvent(3, ID, Caption, PositionTop, PositionLeft, Width, Height);
+                RTATraceWindowEvent((int)RTAWindowEvents.WINDOW_DESTROYED, ID, Caption, PositionTop, PositionLeft, Width, Height);
             }
         #endregion
         
@@ -165,25 +166,25 @@ namespace QuadaRo.SemanticLogging.Platform
             public void PrintPreview(string DocumentTitle)
             {
                 if (!IsEnabledRTA()) { return; }
-                RTADocumentAction(4, PortfolioMaestroEventSource.ActionSubtype.PrintPreview, DocumentTitle);
+                RTADocumentAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PrintPreview, DocumentTitle);
             }
             [NonEvent]
             public void PrintDocument(string DocumentTitle)
             {
                 if (!IsEnabledRTA()) { return; }
-                RTADocumentAction(4, PortfolioMaestroEventSource.ActionSubtype.Print, DocumentTitle);
+                RTADocumentAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.Print, DocumentTitle);
             }
             [NonEvent]
             public void ExportDocument(string DocumentTitle)
             {
                 if (!IsEnabledRTA()) { return; }
-                RTADocumentAction(4, PortfolioMaestroEventSource.ActionSubtype.Export, DocumentTitle);
+                RTADocumentAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.Export, DocumentTitle);
             }
             [NonEvent]
             public void ExportPDFDocument(string DocumentTitle)
             {
                 if (!IsEnabledRTA()) { return; }
-                RTADocumentAction(4, PortfolioMaestroEventSource.ActionSubtype.ExportPDF, DocumentTitle);
+                RTADocumentAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ExportPDF, DocumentTitle);
             }
             /// <summary>
             /// Actions without a document go to event 4, whose payload carries only EventType and
@@ -193,13 +194,13 @@ namespace QuadaRo.SemanticLogging.Platform
             public void ManageCustomInstrumentList()
             {
                 if (!IsEnabledRTA()) { return; }
-                RTAGenericAction(4, PortfolioMaestroEventSource.ActionSubtype.ManageCustomInstrumentList);
+                RTAGenericAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ManageCustomInstrumentList);
             }
             [NonEvent]
             public void Help()
             {
                 if (!IsEnabledRTA()) { return; }
-                RTAGenericAction(4, PortfolioMaestroEventSource.ActionSubtype.Help);
+                RTAGenericAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.Help);
             }
         #endregion
         
@@ -213,14 +214,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void PortfolioCreated(int ObjectID, string ObjectName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectCreated,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectCreated,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, string.Empty);
                 }
                 [NonEvent]
                 public void PortfolioDeleted(int ObjectID, string ObjectName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectDestroyed,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectDestroyed,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, string.Empty);
                 }
             #endregion
@@ -233,14 +234,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupCreated(int ObjectID, string ObjectName, string ObjectClass)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectCreated, ObjectID, ObjectName,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectCreated, ObjectID, ObjectName,
                                 PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, ObjectClass);
                 }
                 [NonEvent]
                 public void StrategyGroupDeleted(int ObjectID, string ObjectName,string ObjectClass)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectDestroyed,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectDestroyed,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, ObjectClass);
                 }
                 /// <summary>
@@ -251,7 +252,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupProperyChanged(int ObjectID, string ObjectName, string PropertyName, string PropertyValue)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectPropertyChanged(4, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
+                    RTAObjectPropertyChanged(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, PropertyName, string.Empty, PropertyValue);
                 }
             #endregion
@@ -264,7 +265,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void PortfolioCurrencyChanged(int ObjectID, string ObjectName, string OldCurrency, string NewCurrency)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectPropertyChanged(4, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
+                    RTAObjectPropertyChanged(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio,PortfolioMaestroEventSource.PortfolioMaestroObjectType.Currency, 
                         OldCurrency, NewCurrency);
                 }
@@ -278,14 +279,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void PortfolioConstraintAdded(int ObjectID, string ObjectName, string ConstraintName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio,PortfolioMaestroEventSource.PortfolioMaestroObjectType.Constraint,ConstraintName);
                 }
                 [NonEvent]
                 public void PortfolioConstraintRemoved(int ObjectID, string ObjectName, string ConstraintName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio,PortfolioMaestroEventSource.PortfolioMaestroObjectType.Constraint,ConstraintName);
                 }
                 /// <summary>
@@ -296,14 +297,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void PortfolioStopAdded(int ObjectID, string ObjectName, string ConstraintName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, PortfolioMaestroEventSource.PortfolioMaestroObjectType.PortfolioStop, ConstraintName);
                 }
                 [NonEvent]
                 public void PortfolioStopRemoved(int ObjectID, string ObjectName, string ConstraintName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, PortfolioMaestroEventSource.PortfolioMaestroObjectType.PortfolioStop, ConstraintName);
                 }
             #endregion
@@ -312,14 +313,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupStrategyAdded(int ObjectID, string ObjectName, string StrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,PortfolioMaestroEventSource.PortfolioMaestroObjectType.Strategy,StrategyName);
                 }
                 [NonEvent]
                 public void StrategyGroupStrategyRemoved(int ObjectID, string ObjectName, string StrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,PortfolioMaestroEventSource.PortfolioMaestroObjectType.Strategy,StrategyName);
                 }
             #endregion
@@ -328,14 +329,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupInstrumentListAdded(int ObjectID, string ObjectName, string InstrumentListName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, PortfolioMaestroEventSource.PortfolioMaestroObjectType.InstrumentList, InstrumentListName);
                 }
                 [NonEvent]
                 public void StrategyGroupInstrumentListRemoved(int ObjectID, string ObjectName, string InstrumentListName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,PortfolioMaestroEventSource.PortfolioMaestroObjectType.InstrumentList,InstrumentListName);
                 }
                 /// <summary>
@@ -346,7 +347,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupAssetTypeChanged(int ObjectID, string ObjectName, string OldAssetClass, string NewAssetClass)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectPropertyChanged(4, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
+                    RTAObjectPropertyChanged(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyChanged,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,PortfolioMaestroEventSource.PortfolioMaestroObjectType.AssetClass, OldAssetClass, NewAssetClass);
                 }
             #endregion
@@ -355,14 +356,14 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupDataSeriesAdded(int ObjectID, string ObjectName, string DataSeriesName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,PortfolioMaestroEventSource.PortfolioMaestroObjectType.DataSeries, DataSeriesName);
                 }
                 [NonEvent]
                 public void StrategyGroupDataSeriesRemoved(int ObjectID, string ObjectName, string DataSeriesName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, PortfolioMaestroEventSource.PortfolioMaestroObjectType.DataSeries, DataSeriesName);
                 }
             #endregion
@@ -376,7 +377,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupMoneyManagementStrategyAdded(int ObjectID, string ObjectName, string MoneyManagementStrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup,
                         PortfolioMaestroEventSource.PortfolioMaestroObjectType.MoneyManagementStrategy,MoneyManagementStrategyName);
                 }
@@ -384,7 +385,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupMoneyManagementStrategyRemoved(int ObjectID, string ObjectName, string MoneyManagementStrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, 
                         PortfolioMaestroEventSource.PortfolioMaestroObjectType.MoneyManagementStrategy, MoneyManagementStrategyName);
                 }
@@ -392,7 +393,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupRankingStrategyAdded(int ObjectID, string ObjectName, string RankingStrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyAdded,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, 
                         PortfolioMaestroEventSource.PortfolioMaestroObjectType.RankingStrategy, RankingStrategyName);
                 }
@@ -400,7 +401,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StrategyGroupRankingStrategyRemoved(int ObjectID, string ObjectName, string RankingStrategyName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAObjectProperty(4, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
+                    RTAObjectProperty(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.PropertyRemoved,
                         ObjectID, ObjectName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, 
                         PortfolioMaestroEventSource.PortfolioMaestroObjectType.RankingStrategy, RankingStrategyName);
                 }
@@ -410,7 +411,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void StartTDE()
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAGenericAction(4, PortfolioMaestroEventSource.ActionSubtype.StartTDE);
+                    RTAGenericAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.StartTDE);
                 }
             #endregion
             #region Backtesting Execution Management
@@ -426,7 +427,7 @@ namespace QuadaRo.SemanticLogging.Platform
                     // The argument order must stay exactly as RTABacktestExecuted declares it.
                     // Currency follows InitialCapital so the message prints, for example,
                     // "InitialCapital 100000 USD".
-                    RTABacktestExecuted(4, PortfolioMaestroEventSource.ActionSubtype.BacktestStarted,
+                    RTABacktestExecuted(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.BacktestStarted,
                         BacktestID, CountSymbols, CountExcludedSymbols, CountChartingSymbols, StrategyGroupCount, BacktestingRangeDays, CountIterations, InitialCapital,
                         Currency,AnalysisType, MoneyManagementStrategies, RankingStrategies);
                 }
@@ -438,7 +439,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void BacktestFinished(int BacktestID, long BacktestDurationSecs, string BacktestStatus)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABacktestFinished(4, PortfolioMaestroEventSource.ActionSubtype.BacktestFinished,
+                    RTABacktestFinished(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.BacktestFinished,
                         BacktestID, BacktestDurationSecs, BacktestStatus);
                 }
             #endregion
@@ -447,7 +448,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void ViewActivated(string View)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTAViewActivated(4, PortfolioMaestroEventSource.ActionSubtype.ViewActivated, View);
+                    RTAViewActivated(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ViewActivated, View);
                 }
             #endregion
             #region SaveAs or Import - unexpected file system updates
@@ -459,21 +460,21 @@ namespace QuadaRo.SemanticLogging.Platform
                 public void PortfolioSaveAs(int PortfolioID, string NewName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectSavedAs,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectSavedAs,
                         PortfolioID, NewName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, string.Empty);
                 }
                 [NonEvent]
                 public void StrategyGroupSaveAs(int StrategyGroupID, string NewName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectSavedAs,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectSavedAs,
                         StrategyGroupID, NewName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.StrategyGroup, string.Empty);
                 }
                 [NonEvent]
                 public void PortfolioImported(int PortfolioID, string PortfolioName)
                 {
                     if (!IsEnabledRTA()) { return; }
-                    RTABaseObjectAction(4, PortfolioMaestroEventSource.ActionSubtype.ObjectImported,
+                    RTABaseObjectAction(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.ObjectImported,
                         PortfolioID, PortfolioName, PortfolioMaestroEventSource.PortfolioMaestroObjectType.Portfolio, string.Empty);
                 }
 
@@ -488,7 +489,7 @@ namespace QuadaRo.SemanticLogging.Platform
                 {
                     // Event 11 prints from placeholder {2} onward, so EventType and ActionType are
                     // carried in the payload but are not shown in the message.
-                    RTAStrategyGroupIntervalChanged(4, PortfolioMaestroEventSource.ActionSubtype.StrategyGroupIntevalChanged, StrategyGroupID, Interval, Minutes, VolumeType);
+                    RTAStrategyGroupIntervalChanged(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.StrategyGroupIntevalChanged, StrategyGroupID, Interval, Minutes, VolumeType);
                 }
             #endregion
             #region What MoneyManagement and Ranking strategies were chosen for a StrategyGroup
@@ -499,12 +500,12 @@ namespace QuadaRo.SemanticLogging.Platform
                 [NonEvent]
                 public void MoneyManagementSet(int StrategyGroupID, string StrategyGroupName, string MoneyManagementStrategyName)
                 {
-                    RTAStrategyGroupStrategyApplied(4, PortfolioMaestroEventSource.ActionSubtype.MoneyManagementStrategySet, StrategyGroupID, StrategyGroupName, MoneyManagementStrategyName);
+                    RTAStrategyGroupStrategyApplied(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.MoneyManagementStrategySet, StrategyGroupID, StrategyGroupName, MoneyManagementStrategyName);
                 }
                 [NonEvent]
                 public void RankingStrategySet(int StrategyGroupID, string StrategyGroupName, string RankingStrategyName)
                 {
-                    RTAStrategyGroupStrategyApplied(4, PortfolioMaestroEventSource.ActionSubtype.RankingStrategySet, StrategyGroupID, StrategyGroupName, RankingStrategyName);
+                    RTAStrategyGroupStrategyApplied(RTAConstants.RTAEventType.Action, PortfolioMaestroEventSource.ActionSubtype.RankingStrategySet, StrategyGroupID, StrategyGroupName, RankingStrategyName);
                 }
             #endregion
         #endregion

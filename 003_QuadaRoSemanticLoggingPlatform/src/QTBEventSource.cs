@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using Microsoft.Diagnostics.Tracing;
+using QuadaRo.SemanticLogging.Platform.Data;
 
 namespace QuadaRo.SemanticLogging.Platform
 {
@@ -65,12 +66,12 @@ namespace QuadaRo.SemanticLogging.Platform
             {
                 // EventType 2 marks start and 3 marks exit. The argument order differs from the
                 // public method: Caption comes before WorkspaceID to match TraceStartStop.
-                TraceStartStop(2, WindowID,PositionTop,PositionLeft,Width,Height,Caption,WorkspaceID);
+                TraceStartStop(RTAConstants.RTAEventType.Start, WindowID,PositionTop,PositionLeft,Width,Height,Caption,WorkspaceID);
             }
             [NonEvent]
             public void ApplicationExit(long WindowID, string WorkspaceID, long PositionTop, long PositionLeft, long Width, long Height, string Caption)
             {
-                TraceStartStop(3, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
+                TraceStartStop(RTAConstants.RTAEventType.Stop, WindowID, PositionTop, PositionLeft, Width, Height, Caption, WorkspaceID);
             }
             [NonEvent]
             public void ApplicationJoinGroup(long WindowID,string WorkspaceID, string GroupName)
@@ -78,13 +79,13 @@ namespace QuadaRo.SemanticLogging.Platform
                 // GroupJoin and GroupLeave share event 101 with EventType 4. ActionType is the
                 // only field that tells them apart.
                 string ActionType = "GroupJoin";
-                TraceGroupStateChange(4, WindowID,WorkspaceID, GroupName, ActionType);
+                TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID,WorkspaceID, GroupName, ActionType);
             }
             [NonEvent]
             public void ApplicationLeaveGroup(long WindowID, string WorkspaceID, string GroupName)
             {
                 string ActionType = "GroupLeave";
-                TraceGroupStateChange(4, WindowID,WorkspaceID, GroupName, ActionType);
+                TraceGroupStateChange(RTAConstants.RTAEventType.Action, WindowID,WorkspaceID, GroupName, ActionType);
             }
             
         #endregion
