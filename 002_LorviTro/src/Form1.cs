@@ -183,11 +183,10 @@ namespace LorviTro
                 StartMessage();
 
                 //Load the app icon from the resource.
-                var resources3 = GetType().Assembly.GetManifestResourceStream( "LorviTro.Resources.QuadaRo9.0.ico" );
-                if( resources3 != null )
+                var iconStream = GetType().Assembly.GetManifestResourceStream( "LorviTro.Resources.QuadaRo9.0.ico" );
+                if( iconStream != null )
                 {
-                    var ico = new Icon( resources3 );
-                    Icon = ico;
+                    Icon = new Icon( iconStream );
                 }
 
                 #region Product Install Validation
@@ -325,8 +324,7 @@ namespace LorviTro
         public void InstallUpdate()
         {
             //Change the message till the patch is complete.
-            string text = string.Format(Strings.WaitMsg, this._TSVersion, this._logName);
-            lblApplyingUpdate.Text = text;
+            lblApplyingUpdate.Text = string.Format(Strings.WaitMsg, this._TSVersion, this._logName);
 
             //Determine correct location for the log file.
             string desktopDir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -363,7 +361,7 @@ namespace LorviTro
                 Exception failure = null;
                 var patching = new Thread(() =>
                 {
-                    try { Installer.ApplyPatch(path, "REINSTALLMODE=\"o\" REBOOT=\"ReallySurpress\""); }
+                    try { Installer.ApplyPatch(path, "REINSTALLMODE=\"o\" REBOOT=\"ReallySuppress\""); }
                     catch (Exception ex) { failure = ex; }
                 });
                 patching.Start();
@@ -376,8 +374,7 @@ namespace LorviTro
                     throw failure;
                 }
                 // This only reports that a restart is needed. Nothing here restarts the machine.
-                bool rebootRequired = Installer.RebootRequired;
-                if (rebootRequired)
+                if (Installer.RebootRequired)
                 {
                     MessageBox.Show(Strings.RebootNeeded, Strings.RebootNeededTitle);
                 }
@@ -496,10 +493,9 @@ namespace LorviTro
             if (e.Control && e.Alt && e.KeyCode == Keys.I)
             {
                 //Present the package info.
-                var pi = Utility.GetPatchInfo(this._defaultLCID, this._upgradedFrom);
                 // This shows values read during load validation. If that was skipped, the defaults
                 // are shown instead.
-                MessageBox.Show(pi);
+                MessageBox.Show(Utility.GetPatchInfo(this._defaultLCID, this._upgradedFrom));
             }
         }
         #endregion Methods - Events
