@@ -66,10 +66,10 @@ namespace LorviTro
                 {
                     // Only the text between the first and second colon is kept, so "langid:1031"
                     // gives 1031. A value that is not a number makes Convert.ToInt32 throw here.
-                    string tmpID = arg.Split(':')[0];
+                    string argName = arg.Split(':')[0];
                     string val = arg.Split(':')[1];
 
-                    if (tmpID.ToLowerInvariant().Contains("langid"))
+                    if (argName.ToLowerInvariant().Contains("langid"))
                     {
                         LCID = Convert.ToInt32(val);
                         langIdOnCommandLine = true;
@@ -88,10 +88,10 @@ namespace LorviTro
             {
                 // The .ini language is used only when no langid argument was given, and only a
                 // value above zero replaces the default 1033.
-                int tmp = this._iniFile.GetInt("versioninfo", "langid");
-                if (tmp > 0)
+                int iniLCID = this._iniFile.GetInt("versioninfo", "langid");
+                if (iniLCID > 0)
                 {
-                    LCID = tmp;
+                    LCID = iniLCID;
                 }
             }
 
